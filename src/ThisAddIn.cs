@@ -17,6 +17,18 @@ namespace OutlookGTDHelper
     {
         public bool ValidLicense { get; private set; } = true;
 
+        /// <summary>
+        /// The settings read from config.xml, or its defaults.
+        /// </summary>
+        public UserDefaults UserDefaults { get; private set; }
+
+        /// <summary>
+        /// The project menu that the ribbon and the region's buttons share.
+        /// </summary>
+        public BlueContextMenuStrip ContextMenuStrip { get; private set; }
+
+        private SimpleWebServer.WebServer ws;
+
         #region Startup / Shutdown
 
         MAPIFolder tempNextProject = null;
@@ -109,7 +121,7 @@ namespace OutlookGTDHelper
 
             //Create config file with defaults
             UserDefaults = new UserDefaults();
-            UserDefaults.Save(configFilePath);
+            UserDefaults.Save<UserDefaults>(configFilePath);
         }
 
         /// <summary>
