@@ -203,7 +203,7 @@ namespace Microsoft.Office.Tools.Outlook
 
         public FormRegionInitializingEventArgs CreateFormRegionInitializingEventArgs(object outlookItem, OlFormRegionMode formRegionMode, OlFormRegionSize formRegionSize, bool cancel)
         {
-            return new FormRegionInitializingEventArgs(outlookItem, cancel);
+            return new FormRegionInitializingEventArgs(cancel);
         }
     }
 
@@ -344,12 +344,9 @@ namespace Microsoft.Office.Tools.Outlook
 
     public class FormRegionInitializingEventArgs : CancelEventArgs
     {
-        internal FormRegionInitializingEventArgs(object outlookItem, bool cancel) : base(cancel)
+        internal FormRegionInitializingEventArgs(bool cancel) : base(cancel)
         {
-            OutlookItem = outlookItem;
         }
-
-        public object OutlookItem { get; }
     }
 
     public delegate void FormRegionInitializingEventHandler(object sender, FormRegionInitializingEventArgs e);
