@@ -48,6 +48,11 @@ namespace OutlookGTDHelper.Example
             foreach (Control region in regions)
             {
                 region.Dock = DockStyle.Top;
+                // A press into the window stands for a click into Outlook's main window: the explorer becomes active.
+                foreach (var button in region.Controls.OfType<Button>())
+                {
+                    button.MouseDown += (sender, e) => explorer.Activate();
+                }
                 window.Controls.Add(region);
             }
             window.FormClosed += (sender, e) =>

@@ -35,7 +35,7 @@ namespace Microsoft.Office.Interop.Outlook
         public Application()
         {
             Session = new NameSpace();
-            explorer = new Explorer(Session);
+            explorer = new Explorer(this);
             activeWindow = explorer;
         }
 
@@ -84,6 +84,11 @@ namespace Microsoft.Office.Interop.Outlook
         {
             inspectors.Remove(inspector);
             activeWindow = explorer;
+        }
+
+        internal void Activate(object window)
+        {
+            activeWindow = window;
         }
 
         internal void CloseInspectorsOf(OutlookItem item)
@@ -455,10 +460,12 @@ namespace Microsoft.Office.Interop.Outlook
     public class Explorer
     {
         private readonly List<object> selected = new List<object>();
+        private readonly Application application;
 
-        internal Explorer(NameSpace session)
+        internal Explorer(Application application)
         {
-            Session = session;
+            this.application = application;
+            Session = application.Session;
         }
 
         public NameSpace Session { get; }
@@ -469,6 +476,14 @@ namespace Microsoft.Office.Interop.Outlook
         /// The reply being written in the reading pane, if any.
         /// </summary>
         public object ActiveInlineResponse { get; set; }
+
+        /// <summary>
+        /// Makes this explorer the application's active window, as a click into Outlook's main window does.
+        /// </summary>
+        public void Activate()
+        {
+            application.Activate(this);
+        }
 
         public void AddToSelection(object item)
         {
