@@ -465,10 +465,9 @@ namespace Microsoft.Office.Interop.Outlook
         internal Explorer(Application application)
         {
             this.application = application;
-            Session = application.Session;
         }
 
-        public NameSpace Session { get; }
+        public NameSpace Session => application.Session;
 
         public Selection Selection => new Selection(selected, false);
 
