@@ -309,10 +309,11 @@ namespace OutlookGTDHelper
                         var storeId = (mail.Parent as MAPIFolder).StoreID;
 
                         ShowNotification("OutlookGTDHelper (calviRio)", "MessageID copied to clipboard.");
-                        // The link carries the message ID and the folder and store EntryIDs, which
+                        // The link carries the message ID, escaped so that characters such as +, =
+                        // and & come back unchanged, and the folder and store EntryIDs, which
                         // GetItemfromMessageId reads back as id, folderId and storeId. The port
                         // must match the one the listener is started on.
-                        Clipboard.SetDataObject(url + messageId + "&folderId=" + folderId + "&storeId=" + storeId);
+                        Clipboard.SetDataObject(url + Uri.EscapeDataString(messageId) + "&folderId=" + folderId + "&storeId=" + storeId);
                         // Only the first mail that succeeds is copied, because the clipboard holds
                         // a single link.
                         return;
@@ -376,8 +377,9 @@ namespace OutlookGTDHelper
 
                     item.Move(folder);
                 }
-                catch
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show("Error moving the item: " + ex.ToString(), "OutlookGTDHelper", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
         }
@@ -422,13 +424,25 @@ namespace OutlookGTDHelper
 
 
             //try to find the folder item
+            MAPIFolder linkFolder = null;
+            try
+            {
+                linkFolder = olNameSpace.GetFolderFromID(_folderId, _storeId);
+            }
+            catch
+            {
+                // A missing, stale or foreign folder or store EntryID names no folder here, so
+                // linkFolder stays null.
+            }
+
             if (_folderId == null 
                 || _storeId == null 
-                || !processMessagesInFolder(olNameSpace.GetFolderFromID(_folderId, _storeId)))
+                || linkFolder == null
+                || !processMessagesInFolder(linkFolder))
             {
-                // The stored folder and store IDs were missing, or no match was found in that
-                // folder, so the whole mailbox tree under the inbox's parent is searched. The note
-                // tells the user that the link's IDs are stale.
+                // The stored folder and store IDs were missing or named no folder that is still
+                // there, or no match was found in that folder, so the whole mailbox tree under the
+                // inbox's parent is searched. The note tells the user that the link's IDs are stale.
                 response += "<br/> I had to search all folders! Please update the link.";
                 //Try searching for a needle in a haystack
                 MAPIFolder treeRoot = olNameSpace.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Parent;
@@ -554,8 +568,9 @@ namespace OutlookGTDHelper
 
                     item.Move(folder);
                 }
-                catch
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show("Error creating the task or moving the item: " + ex.ToString(), "OutlookGTDHelper", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
 

@@ -160,10 +160,16 @@ namespace OutlookGTDHelper.Tests
         public void CopyLinkPutsTheSelectedMailsLinkOnTheClipboard()
         {
             var mail = fixture.NewMail();
+            var messageId = "<" + Guid.NewGuid().ToString("N") + "+a=b&c@example.com>";
+            mail.PropertyAccessor.SetProperty(MessageIdSchema, messageId);
             fixture.Select(mail);
             WithoutMessageBox(() => fixture.Ribbon.GetUrlButton_Click(null));
             var inbox = fixture.Inbox;
-            Assert.Equal("http://localhost:11337/?id=" + mail.GetMessageId() + "&folderId=" + inbox.EntryID + "&storeId=" + inbox.StoreID, Clipboard.GetText());
+            Assert.Equal("http://localhost:11337/?id=" + Uri.EscapeDataString(messageId) + "&folderId=" + inbox.EntryID + "&storeId=" + inbox.StoreID, Clipboard.GetText());
+
+            Assert.DoesNotContain("search all folders", Download(Clipboard.GetText()));
+            Assert.Same(mail, fixture.Outlook.ActiveInspector().CurrentItem);
+            fixture.Outlook.ActiveInspector().Close(OlInspectorClose.olSave);
         }
 
         [Fact]
@@ -180,6 +186,11 @@ namespace OutlookGTDHelper.Tests
 
             mail.Move(fixture.Inbox.Folders.Add("Archive " + Guid.NewGuid()));
             page = Download(link);
+            Assert.Contains("I had to search all folders! Please update the link.", page);
+            Assert.Same(mail, fixture.Outlook.ActiveInspector().CurrentItem);
+            fixture.Outlook.ActiveInspector().Close(OlInspectorClose.olSave);
+
+            page = Download("http://localhost:11337/?id=" + Uri.EscapeDataString(mail.GetMessageId()) + "&folderId=00AB&storeId=00CD");
             Assert.Contains("I had to search all folders! Please update the link.", page);
             Assert.Same(mail, fixture.Outlook.ActiveInspector().CurrentItem);
             fixture.Outlook.ActiveInspector().Close(OlInspectorClose.olSave);
