@@ -19,10 +19,8 @@ namespace OutlookGTDHelper
         /// </summary>
         public static string GetMessageId(this MailItem mailItem)
         {
-            var pa = mailItem.PropertyAccessor;
-            string attachSchema = "http://schemas.microsoft.com/mapi/proptag/0x1035001F";
-            string messageId = (string)pa.GetProperty(attachSchema);
-            return messageId;
+            string messageIdSchema = "http://schemas.microsoft.com/mapi/proptag/0x1035001F";
+            return (string)mailItem.PropertyAccessor.GetProperty(messageIdSchema);
         }
         //logic for all Outlook.Object to be moved to folder
         public static void Move(this Object curObject, MAPIFolder targetFolder)

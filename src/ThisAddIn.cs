@@ -74,12 +74,11 @@ namespace OutlookGTDHelper
 
         public string GetConfigFilePath()
         {
-            string localAppData = @"/calviRio/OutlookGTDHelper/config.xml";
-            string appData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string relativePath = @"/calviRio/OutlookGTDHelper/config.xml";
+            string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // The relative part starts with a slash and is appended by plain string concatenation,
             // so the result does not depend on Path.Combine.
-            string configFilePath = appData + localAppData;
-            return configFilePath;
+            return localAppData + relativePath;
         }
 
         private void LoadConfigFile()
@@ -199,8 +198,7 @@ namespace OutlookGTDHelper
                 }
                 else
                 {
-                    var item = Application.ActiveExplorer().ActiveInlineResponse;
-                    mailItem = (MailItem)item;
+                    mailItem = (MailItem)Application.ActiveExplorer().ActiveInlineResponse;
                     try
                     {
                         // This is a probe on the inline response. If it fails, the reply is popped
@@ -396,7 +394,6 @@ namespace OutlookGTDHelper
             // ProcessFolders early, and returning false lets the walk go on to the next folder.
             OutlookExtensions.FolderAction processMessagesInFolder = delegate (MAPIFolder oFolder)
             {
-                Items mailItems = oFolder.Items;
                 // Single quotes are doubled so that a message ID containing a quote cannot end the
                 // SQL literal in the DASL filter early. A null ID stays null and ends up as an
                 // empty literal.
@@ -404,10 +401,9 @@ namespace OutlookGTDHelper
                 // The filter matches on the MAPI property tag named in the schema URL, using the
                 // value taken from the mail's GetMessageId when the link was built.
                 string filter = $"@SQL=\"http://schemas.microsoft.com/mapi/proptag/0x1035001F\" = '{escapedMessageId}'";
-                Object mailItem = mailItems.Find(filter);
                 // Find returns null when nothing matches, and casting null to MailItem gives null
                 // rather than throwing. A match that is not a mail would throw here instead.
-                MailItem mItem = (MailItem)mailItem;
+                MailItem mItem = (MailItem)oFolder.Items.Find(filter);
 
                 if (mItem != null)
                 {
@@ -678,13 +674,11 @@ namespace OutlookGTDHelper
 
             try
             {
-                var folder = parent.Folders[folderName];
-                return folder;
+                return parent.Folders[folderName];
             }
             catch (System.Exception)
             {
-                var folder = parent.Folders.Add(folderName, Type.Missing);
-                return folder;
+                return parent.Folders.Add(folderName, Type.Missing);
             }
         }
 
